@@ -1,5 +1,7 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace G70
@@ -27,15 +29,42 @@ namespace G70
         public void ReadHooks(string dir)
         {
             liHookName.Clear();
-            string path = Path.Combine(dir, HookFile);
-            if (File.Exists(path))
+            foreach (XElement hook in LoadHooks(dir).Root.Elements("Hook"))
             {
-                foreach (XElement hook in XDocument.Load(path).Root.Elements("Hook"))
-                {
-                    liHookName.Add((string)hook.Attribute("Name"));
-                }
+                liHookName.Add((string)hook.Attribute("Name"));
             }
             HooksNum = liHookName.Count;
+        }
+
+        /// <summary>
+        /// 在宏文件末尾添加一个宏，keys为录制的按键
+        /// </summary>
+        public void AddHook(string dir, string name, ArrayList keys)
+        {
+            XDocument doc = LoadHooks(dir);
+            XElement hook = new XElement("Hook", new XAttribute("Name", name));
+            foreach (object key in keys)
+            {
+                hook.Add(new XElement("Key", key));
+            }
+            doc.Root.Add(hook);
+            doc.Save(Path.Combine(dir, HookFile));
+        }
+
+        /// <summary>
+        /// 删除第index个宏
+        /// </summary>
+        public void DeleteHook(string dir, int index)
+        {
+            XDocument doc = LoadHooks(dir);
+            doc.Root.Elements("Hook").ElementAt(index).Remove();
+            doc.Save(Path.Combine(dir, HookFile));
+        }
+
+        private static XDocument LoadHooks(string dir)
+        {
+            string path = Path.Combine(dir, HookFile);
+            return File.Exists(path) ? XDocument.Load(path) : new XDocument(new XElement("Hooks"));
         }
     }
 }

@@ -2,8 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using G70;
+using G70.MainChildForms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -189,6 +192,81 @@ namespace G70.Tests
             Assert.True(frm.IsDisposed);
             Assert.Equal("计算器", list.Items[0]);
             Assert.Equal("粘贴", list.Items[1]);
+        }
+
+        private static void InMacroEditor(CommandEditForm frm, Action<SetHookForm> act)
+        {
+            Exception error = null;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                SetHookForm hook = frm.sethookFrm;
+                if (hook != null && hook.Visible)
+                {
+                    timer.Stop();
+                    try
+                    {
+                        act(hook);
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                    hook.Close();
+                }
+            };
+            timer.Start();
+            Press(frm, "HookBtn");
+            timer.Dispose();
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
+        }
+
+        private static void AddMacro(SetHookForm hook, string name, Keys key)
+        {
+            hook.GetType().GetMethod("txtKeys_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(hook, new object[] { null, new KeyEventArgs(key) });
+            Get<TextBox>(hook, "txtName").Text = name;
+            Get<Button>(hook, "btnAdd").PerformClick();
+        }
+
+        [Fact]
+        public void MacrosAddedAndDeletedReportBackToTheDialog()
+        {
+            CommandEditForm frm = OpenKey(0);
+            ComboBox macros = Combo(frm, "comboHook");
+            InMacroEditor(frm, hook =>
+            {
+                AddMacro(hook, " ", Keys.A);
+                Assert.Empty(macros.Items);
+                AddMacro(hook, "甲", Keys.B);
+                AddMacro(hook, "乙", Keys.C);
+            });
+            Assert.Equal(new object[] { "甲", "乙" }, macros.Items.Cast<object>().ToArray());
+            Assert.Equal(1, macros.SelectedIndex);
+            Assert.Equal(-1, Combo(frm, "comboMouse").SelectedIndex);
+            Press(frm, "btnSure");
+            Assert.Equal(101, keys.commandData[0]);
+            Assert.Equal("宏:乙", keys.commandName[0]);
+
+            frm = OpenKey(0);
+            macros = Combo(frm, "comboHook");
+            Assert.Equal(1, macros.SelectedIndex);
+            InMacroEditor(frm, hook =>
+            {
+                Get<ListBox>(hook, "lstHook").SelectedIndex = 1;
+                Get<Button>(hook, "btnDelete").PerformClick();
+                Assert.Equal(0, macros.SelectedIndex);
+                Get<Button>(hook, "btnDelete").PerformClick();
+            });
+            Assert.Empty(macros.Items);
+            Assert.Equal(0, Combo(frm, "comboMouse").SelectedIndex);
+            Assert.Equal(0, keys.commandData[0]);
+            main.Dispose();
+            main = new FrmMain();
+            Assert.Equal("左键单击", main.commandFrm.commandName[0]);
         }
 
         [Fact]
