@@ -556,7 +556,10 @@ namespace G70
 		{
             SetLanguage();//更改语言
             // Clips the borderless window to the shape of the current background bitmap.
-            BitmapRegion.CreateControlRegion(this, new Bitmap(FrmMain.FrmMy.CurCommandEditImg));
+            using (Bitmap regionImg = new Bitmap(FrmMain.FrmMy.CurCommandEditImg))
+            {
+                BitmapRegion.CreateControlRegion(this, regionImg);
+            }
             // _mycommandFrm must be set before the dialog is shown. The macro directory has to be
             // known before InitCombo reads the macros, and InitSelectIndex needs the filled lists.
             ExConfigXMLDir = _mycommandFrm.m_sSeltCogDir;
@@ -788,8 +791,9 @@ namespace G70
                     sethookFrm._mycommandeditFrm = this;
                     sethookFrm._mycommandFrm = _mycommandFrm;
 					// Shown modally. The macro editor reports back through ReceveExData while this
-					// dialog waits.
+					// dialog waits, and is disposed when it closes.
 					sethookFrm.ShowDialog();
+					sethookFrm.Dispose();
 					break;
 				case 1:
 					break;
