@@ -417,16 +417,16 @@ namespace G70
 		/// <summary>
 		/// ConfigForm的引用
 		/// </summary>
-		private CommandForm o;
+		private CommandForm commandFrm;
 		public CommandForm _mycommandFrm
 		{
 			set
 			{
-				o = value;
+				commandFrm = value;
 			}
 			get
 			{
-                return o;
+                return commandFrm;
 
             }
 		}
