@@ -515,7 +515,7 @@ namespace G70
             {
 				comboMouse.SelectedIndex = -1;
 				comboHotkey.SelectedIndex = -1;
-                comboExOrder.SelectedIndex = data - 20;
+                comboExOrder.SelectedIndex = data - Common.limit[1];
                 comboMedia.SelectedIndex = -1;
                 comboHook.SelectedIndex = -1;
 			}
@@ -525,14 +525,14 @@ namespace G70
 				comboMouse.SelectedIndex = -1;
 				comboHotkey.SelectedIndex = -1;
 				comboExOrder.SelectedIndex = -1;
-                comboMedia.SelectedIndex = data - 40;
+                comboMedia.SelectedIndex = data - Common.limit[2];
                 comboHook.SelectedIndex = -1;
 			}
 
             if (data >= Common.limit[3] && data < Common.limit[4])//Hotkey
             {
 				comboMouse.SelectedIndex = -1;
-				comboHotkey.SelectedIndex = data - 60;
+				comboHotkey.SelectedIndex = data - Common.limit[3];
 				comboExOrder.SelectedIndex = -1;
 				comboMedia.SelectedIndex = -1;
                 comboHook.SelectedIndex = -1;
@@ -547,8 +547,8 @@ namespace G70
                 comboExOrder.SelectedIndex = -1;
                 comboMedia.SelectedIndex = -1;
                 // The index must be below the number of macros read in InitCombo. If the macro
-                // file now holds fewer entries than data - 100, the assignment throws.
-                comboHook.SelectedIndex = data - 100;
+                // file now holds fewer entries than data - Common.limit[5], the assignment throws.
+                comboHook.SelectedIndex = data - Common.limit[5];
             }
 		}
 
@@ -580,28 +580,28 @@ namespace G70
 
             if (comboHotkey.SelectedIndex != -1)
             {
-                data = comboHotkey.SelectedIndex + 60;//keyboard
+                data = comboHotkey.SelectedIndex + Common.limit[3];//keyboard
                 _seleName = comboHotkey.SelectedItem.ToString();
             }
 
             if (comboExOrder.SelectedIndex != -1)
             {
-                data = comboExOrder.SelectedIndex + 20;//post
+                data = comboExOrder.SelectedIndex + Common.limit[1];//post
                 _seleName = comboExOrder.SelectedItem.ToString();
             }
 
 			if (comboMedia.SelectedIndex != -1)
 			{
-				data = comboMedia.SelectedIndex + 40;//media
+				data = comboMedia.SelectedIndex + Common.limit[2];//media
                 _seleName = comboMedia.SelectedItem.ToString();
 			}
 
             if (comboHook.SelectedIndex != -1)
             {
-                // Macros are stored as 100 plus their list position. The other groups use offsets
-                // of 0, 20, 40 and 60. InitSelectIndex subtracts the same offsets, so both places
-                // must change together. For example, the third macro gives data 102.
-                data = 100 + comboHook.SelectedIndex;//hook
+                // Each group is stored as its lower bound in Common.limit plus its list position,
+                // and InitSelectIndex subtracts the same bounds. For example, the third macro
+                // gives data 102.
+                data = Common.limit[5] + comboHook.SelectedIndex;//hook
                 // A macro name gets the language prefix at entry 82. Other groups use the item
                 // text unchanged.
                 _seleName = FrmMain.FrmMy.liCurrentLan[82] + comboHook.SelectedItem.ToString();
