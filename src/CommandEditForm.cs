@@ -863,21 +863,21 @@ namespace G70
         private void SetFont(float fontSize, String fontName)
         {
             // Charset 134 is the GB2312 character set used by all text on this form.
-            this.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
-            labMouse.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
-            labHotkey.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
-            labExOrder.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
-            labMedia.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
-            labHook.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
+            this.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
+            labMouse.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
+            labHotkey.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
+            labExOrder.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
+            labMedia.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
+            labHook.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
 
-            comboMouse.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
-            comboHotkey.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
-            comboExOrder.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
-            comboMedia.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
-            comboHook.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
+            comboMouse.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
+            comboHotkey.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
+            comboExOrder.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
+            comboMedia.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
+            comboHook.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
 
-            btnSure.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
-            btnCancel.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(134)));
+            btnSure.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
+            btnCancel.Font = new Font(fontName, fontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace G70
         {
             FrmMy = this;
             liCurrentLan = new List<string>(File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language.txt"), Encoding.UTF8));
-            Font = new Font(FontName, FontSize, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            Font = new Font(FontName, FontSize, FontStyle.Regular, GraphicsUnit.Point, 134);
             Text = "G70";
             ClientSize = new Size(560, 410);
             FormBorderStyle = FormBorderStyle.FixedSingle;
