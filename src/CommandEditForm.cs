@@ -858,7 +858,7 @@ namespace G70
         {
             this.BackgroundImage = FrmMain.FrmMy.CurCommandEditImg;
         }
-        #endregion #region 控件变色区
+        #endregion
 
         private void SetFont(float fontSize, String fontName)
         {
